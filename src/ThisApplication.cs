@@ -170,6 +170,23 @@ namespace AutoNote
 
 
 
+        private void ThisApplication_Startup(object sender, System.EventArgs e)
+        {
+            currentExplorer = this.ActiveExplorer();
+            currentExplorer.SelectionChange += new Outlook.ExplorerEvents_10_SelectionChangeEventHandler(CurrentExplorer_Event);
+            _shortcutBar = currentExplorer.CommandBars.Add("AutoNote", Office.MsoBarPosition.msoBarTop, missing, true);
+            cmdAutoNote = (Office.CommandBarButton)_shortcutBar.Controls.Add(Office.MsoControlType.msoControlButton, missing, missing, missing, true);
+            cmdAutoNote.Caption = "AutoNote";
+            cmdAutoNote.Click += new Office._CommandBarButtonEvents_ClickEventHandler(cmdAutoNote_Click);
+            _shortcutBar.Visible = true;
+        }
+
+        private void ThisApplication_Shutdown(object sender, System.EventArgs e)
+        {
+            currentExplorer.SelectionChange -= new Outlook.ExplorerEvents_10_SelectionChangeEventHandler(CurrentExplorer_Event);
+            _shortcutBar.Delete();
+        }
+
         private void CurrentExplorer_Event()
         {
             DisplayNote();
