@@ -248,10 +248,10 @@ namespace AutoNote
                         // Saves before DisplayNote runs, so the note form reads the item after the
                         // marker and flag are stored.
                         mailItem.Save();
-                        // When the user has turned automatic display off, DisplayNote builds the
-                        // form but does not show it. A newly added note then stays hidden after
-                        // the click.
+                        // DisplayNote leaves the form hidden when automatic display is off, so the
+                        // newly added note is shown here.
                         DisplayNote();
+                        formholder.Show();
                     }
                 }
             }

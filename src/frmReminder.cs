@@ -39,9 +39,8 @@ namespace AutoNote
             }
             else
             {
-                monthCalendar1.SetDate(DateTime.Now);
-                // Only the time is kept, so at 23:15 this shows midnight while the calendar stays
-                // on today.
+                // The next full hour, on its own date: tomorrow after 23:00.
+                monthCalendar1.SetDate(DateTime.Today.AddHours(DateTime.Now.Hour + 1));
                 cmbTime.Text = DateTime.Today.AddHours(DateTime.Now.Hour + 1).ToShortTimeString();
             }
             txtReminderNote.Text = currentemail.FlagRequest;

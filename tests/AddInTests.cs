@@ -129,6 +129,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ButtonShowsTheNewNoteWithAutomaticDisplayOff()
+        {
+            OnUi(() => WithOption(false, () =>
+            {
+                Select(Mail(null));
+                ClickButton();
+                Assert.Single(ShownNotes());
+            }));
+        }
+
+        [Fact]
         public void ButtonOpensAnExistingNoteWithoutSavingAndIgnoresOtherSelections()
         {
             OnUi(() => WithOption(false, () =>
