@@ -40,8 +40,9 @@ namespace AutoNote
             else
             {
                 // The next full hour, on its own date: tomorrow after 23:00.
-                monthCalendar1.SetDate(DateTime.Today.AddHours(DateTime.Now.Hour + 1));
-                cmbTime.Text = DateTime.Today.AddHours(DateTime.Now.Hour + 1).ToShortTimeString();
+                DateTime nextHour = DateTime.Today.AddHours(DateTime.Now.Hour + 1);
+                monthCalendar1.SetDate(nextHour);
+                cmbTime.Text = nextHour.ToShortTimeString();
             }
             txtReminderNote.Text = currentemail.FlagRequest;
             txtReminderNote.Focus();
