@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Microsoft.Office.Core
 {
-    public enum MsoBarPosition { msoBarLeft = 0, msoBarTop = 1, msoBarRight = 2, msoBarBottom = 3, msoBarFloating = 4 }
+    public enum MsoBarPosition { msoBarTop = 1 }
 
     public enum MsoControlType { msoControlButton = 1 }
 
