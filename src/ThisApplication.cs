@@ -218,9 +218,9 @@ namespace AutoNote
                     if (selObject is Outlook.MailItem)
                     {
                         Outlook.MailItem mailItem = selObject as Outlook.MailItem;
-                        // A non-null BillingInformation marks a message that already has a note.
+                        // A non-empty BillingInformation marks a message that already has a note.
                         // The note is then shown without re-flagging or saving the message.
-                        if (mailItem.BillingInformation != null)
+                        if (!string.IsNullOrEmpty(mailItem.BillingInformation))
                         {
                             try
                             {
@@ -236,7 +236,7 @@ namespace AutoNote
                         }
                         try
                         {
-                            // Writes the marker that the null checks here and in DisplayNote look
+                            // Writes the marker that the checks here and in DisplayNote look
                             // for. A failure is ignored and the flag and save still run.
                             mailItem.BillingInformation = "AutoNote:";
                         }
@@ -283,7 +283,7 @@ namespace AutoNote
                         {
                             // Messages without the marker get no form. formholder keeps the closed
                             // form from before.
-                            if (mailItem.BillingInformation == null)
+                            if (string.IsNullOrEmpty(mailItem.BillingInformation))
                                 return;
                             // The form is created and stored in formholder before the setting is
                             // checked, so a hidden form can still be closed on the next change.

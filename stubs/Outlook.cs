@@ -61,7 +61,8 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class MailItem
     {
-        private string subject, billingInformation, flagRequest;
+        // Outlook gives an empty string, not null, for a text property that was never set.
+        private string subject = "", billingInformation = "", flagRequest = "";
         private OlFlagIcon flagIcon;
         private OlFlagStatus flagStatus;
         private DateTime flagDueBy, reminderTime;

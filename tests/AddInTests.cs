@@ -125,6 +125,12 @@ namespace Tests
                 Assert.Equal(Outlook.OlFlagIcon.olYellowFlagIcon, mail.FlagIcon);
                 Assert.True(mail.Saved);
                 Assert.Equal(mail.Subject, ShownNotes().Single().Text);
+
+                mail = Mail("");
+                Select(mail);
+                ClickButton();
+                Assert.Equal("AutoNote:", mail.BillingInformation);
+                Assert.Equal(Outlook.OlFlagIcon.olYellowFlagIcon, mail.FlagIcon);
             }));
         }
 
@@ -176,6 +182,8 @@ namespace Tests
                     Select(Mail("AutoNote:b"));
                     Assert.NotSame(first, ShownNotes().Single());
                     Select(Mail(null));
+                    Assert.Empty(ShownNotes());
+                    Select(Mail(""));
                     Assert.Empty(ShownNotes());
                 });
                 WithOption(false, () =>
@@ -292,7 +300,7 @@ namespace Tests
                 Find<Button>(ShownNotes().Single(), "cmdReminder").PerformClick();
                 Assert.Equal(3, refusals);
                 Assert.False(mail.ReminderSet);
-                Assert.Null(mail.FlagRequest);
+                Assert.Equal("", mail.FlagRequest);
                 Assert.True(mail.Saved);
             }));
         }
